@@ -40,10 +40,10 @@ public class ApiScript : MonoBehaviour
 	public Dictionary<int,string> bannerMap = new Dictionary<int,string>();
 	public Dictionary<int,string> interstitialMap = new Dictionary<int,string>();
 	public Dictionary<int,string> rewardedMap = new Dictionary<int,string>();
+	public string updateUrl = "https://adserver.example/api/advDetail";
 	// Use this for initialization
 	void Start()
 	{
-		string updateUrl = "https://adserver.example/api/advDetail";
 		string packageName = Application.identifier;
 		// Child 0 is the update panel; it stays hidden unless OnCheckVersion finds a newer
 		// version.
@@ -194,6 +194,7 @@ public class ApiScript : MonoBehaviour
 			if (PlayerPrefs.GetInt ("ifShowBanner", 0) == 1) {
 				string bannerProvider;
 				bannerMap.TryGetValue (bannerCount, out bannerProvider);
+				LoadBannerWithPriority (bannerProvider);
 			}
 			if (PlayerPrefs.GetInt ("ifShowInterstital", 0) == 1) {
 				string interstProvider;

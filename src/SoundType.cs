@@ -1,0 +1,13 @@
+public enum SoundType
+{
+    HOMECREEN,
+    BACKGROUND,
+    BOUNCE,
+    CLICK,
+    THROW,
+    GRAB_DIAMOND,
+    RADIATOR,
+    REACH_DESTINATION,
+    GAME_OVER,
+    LEVEL_COMPLETE
+}
