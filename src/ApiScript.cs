@@ -28,7 +28,8 @@ public class ApiScript : MonoBehaviour
 	public bool bannerGoogle;
 	public bool bannerFacebook;
 	/// <summary>
-	/// Rank of the provider currently being tried for each ad type, from 1 to 3.
+	/// Rank of the provider currently being tried for each ad type, from 1 to 4 (4 once all three
+	/// ranks have been tried).
 	/// </summary>
 	public int bannerCount = 1;
 	public int interstitialCount = 1;
@@ -232,6 +233,9 @@ public class ApiScript : MonoBehaviour
 					if (interGoogle) {
 						interstitialGoogle.Show ();
 						Debug.Log ("Google Interstitial show called.");
+						// A shown ad is used up, so it counts as loaded again only once its
+						// replacement loads.
+						interGoogle = false;
 						// Resets to the top rank so the replacement interstitial is loaded from
 						// priority 1.
 						interstitialCount = 1;
@@ -239,6 +243,7 @@ public class ApiScript : MonoBehaviour
 					} else if (interFacebook) {
 						interstitialFacebook.Show ();
 						Debug.Log ("Facebook Interstitial show called.");
+						interFacebook = false;
 						LoadInterstitialWithPriority(interstitialMap[interstitialCount]);
 					} else {
 						Debug.Log ("NO Interstitial show called.");
@@ -313,7 +318,7 @@ public class ApiScript : MonoBehaviour
 	/// </summary>
 	public void LoadBannerWithPriority(string adProvider){
 
-		if (bannerCount < 3) {
+		if (bannerCount <= 3) {
 			bannerCount = bannerCount + 1;
 		} else {
 			return;
@@ -390,13 +395,13 @@ public class ApiScript : MonoBehaviour
 	}
 	/// <summary>
 	/// Loads the ad from adProvider, keeping the provider at the next rank as the fallback for a
-	/// failed load. The counter is advanced before anything loads, and once it reaches 3 the call
+	/// failed load. The counter is advanced before anything loads, and once it is past 3 the call
 	/// returns without loading. Example: from 1, the first call moves it to 2 and keeps
 	/// interstitialMap[2] as the fallback.
 	/// </summary>
 	public void LoadInterstitialWithPriority(string adProvider){
 
-		if (interstitialCount < 3) {
+		if (interstitialCount <= 3) {
 			interstitialCount = interstitialCount + 1;
 		} else {
 			return;
@@ -468,7 +473,7 @@ public class ApiScript : MonoBehaviour
 	}
 	public void LoadRewardedWithPriority(string adProvider){
 
-		if (rewardedCount < 3) {
+		if (rewardedCount <= 3) {
 			rewardedCount = rewardedCount + 1;
 		} else {
 			return;
@@ -564,7 +569,7 @@ public class ApiScript : MonoBehaviour
 		// "Personal" means Unity Ads. Readiness is checked at once instead of through a load
 		// callback, so if it is not ready the next rank is tried immediately.
 		case "Personal":
-			if (Advertisement.IsReady ()) {
+			if (Advertisement.IsReady ("rewardedVideo")) {
 				rewardedPersonal =true;
 				rewardedCount = 1;
 			} else {
@@ -613,9 +618,7 @@ public class ApiScript : MonoBehaviour
 	private void OnCheckVersion()
 	{
 		string ver = Application.version;
-		// Versions are compared as decimal numbers, so "1.10" parses to 1.1 and counts as lower
-		// than "1.9". A value with two dots, such as "1.2.3", makes double.Parse throw.
-		if(double.Parse(PlayerPrefs.GetString("Lversion")) > double.Parse(ver))
+		if(IsNewer(PlayerPrefs.GetString("Lversion"), ver))
 		{
 			// latest_force_version is checked first. When it is above the installed version, child
 			// 3 of the panel is hidden. When only app_version is above it, child 3 is shown.
@@ -623,12 +626,28 @@ public class ApiScript : MonoBehaviour
 			transform.GetChild (0).gameObject.SetActive (true);
 			transform.GetChild(0).gameObject.transform.GetChild(3).transform.gameObject.SetActive (false);
 		}
-		else if(double.Parse(PlayerPrefs.GetString("LOversion")) > double.Parse(ver))
+		else if(IsNewer(PlayerPrefs.GetString("LOversion"), ver))
 		{
 			transform.GetChild (0).gameObject.SetActive (true);
 			transform.GetChild(0).gameObject.transform.GetChild(3).transform.gameObject.SetActive (true);
 			LogText.text = PlayerPrefs.GetString("UpdateLog");
 		}
+	}
+	/// <summary>
+	/// Compares dotted versions part by part as whole numbers, a missing part counting as 0, so
+	/// "1.10" is above "1.9" and "1.2.3" above "1.2".
+	/// </summary>
+	private static bool IsNewer(string version, string installed)
+	{
+		int[] a = version.Split('.').Select(int.Parse).ToArray();
+		int[] b = installed.Split('.').Select(int.Parse).ToArray();
+		for (int i = 0; i < System.Math.Max(a.Length, b.Length); i++) {
+			int x = i < a.Length ? a[i] : 0, y = i < b.Length ? b[i] : 0;
+			if (x != y) {
+				return x > y;
+			}
+		}
+		return false;
 	}
 
 

@@ -17,7 +17,7 @@ namespace UnityEngine.Advertisements
 
         public static void Initialize(string gameId) => ready = !string.IsNullOrEmpty(gameId);
 
-        public static bool IsReady() => ready;
+        public static bool IsReady(string placementId) => ready;
 
         public static void Show(string placementId, ShowOptions showOptions)
         {

@@ -89,6 +89,10 @@ public class ApiScriptTests : HostTest
         Serve(data => data["version_detail"]["app_version"] = "1.0");
         Launch(scene);
         Assert.False(panel.gameObject.activeSelf);
+
+        Serve(data => data["version_detail"]["app_version"] = "1.0.1");
+        Launch(scene);
+        Assert.True(panel.gameObject.activeSelf);
     }
 
     [Fact]
@@ -109,6 +113,14 @@ public class ApiScriptTests : HostTest
         Assert.Equal(3, PlayerPrefs.GetInt("adCount"));
         Assert.DoesNotContain("shown", Press(scene, "ShowInterstital"));
         Assert.Equal(3, PlayerPrefs.GetInt("adCount"));
+
+        // A shown ad is used up: when Google's replacement fails to load, Facebook's shows next.
+        Serve(data => { });
+        scene = Launch();
+        PlayerPrefs.SetString("GoogleInterstitialId", "");
+        Assert.Contains("Google interstitial shown", Press(scene, "ShowInterstital"));
+        PlayerPrefs.SetInt("adCount", 6);
+        Assert.Contains("Facebook interstitial shown: facebook-fullscreen", Press(scene, "ShowInterstital"));
     }
 
     [Fact]
@@ -117,8 +129,8 @@ public class ApiScriptTests : HostTest
         Serve(data =>
         {
             var detail = data["advertisement_detail"];
-            detail["personal_ad_priority"]["Unity_Rewarded"] = 1;
-            detail["google_ad_priority"]["Rewarded"] = 3;
+            detail["rewarded_id"] = "";
+            detail["f_rewarded_id"] = "";
             detail["display_type"]["Rewarded"] = 0;
         });
         var scene = Launch();
