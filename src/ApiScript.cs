@@ -624,12 +624,12 @@ public class ApiScript : MonoBehaviour
 			// 3 of the panel is hidden. When only app_version is above it, child 3 is shown.
 			LogText.text = PlayerPrefs.GetString("UpdateLog");
 			transform.GetChild (0).gameObject.SetActive (true);
-			transform.GetChild(0).gameObject.transform.GetChild(3).transform.gameObject.SetActive (false);
+			transform.GetChild(0).GetChild(3).gameObject.SetActive (false);
 		}
 		else if(IsNewer(PlayerPrefs.GetString("LOversion"), ver))
 		{
 			transform.GetChild (0).gameObject.SetActive (true);
-			transform.GetChild(0).gameObject.transform.GetChild(3).transform.gameObject.SetActive (true);
+			transform.GetChild(0).GetChild(3).gameObject.SetActive (true);
 			LogText.text = PlayerPrefs.GetString("UpdateLog");
 		}
 	}

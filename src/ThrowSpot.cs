@@ -22,7 +22,7 @@ public class ThrowSpot : MonoBehaviour
 
             // Pushes the ball away from the pad's first child; the unit direction keeps the force
             // at throwPower each physics step.
-            var dir = (ball.transform.position - this.gameObject.transform.GetChild(0).transform.position).normalized;
+            var dir = (ball.transform.position - transform.GetChild(0).position).normalized;
                 rigidbody2D.AddForce(dir * throwPower);
         }
     }
